@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 
-namespace Belvanor
+namespace Belvanor.Lib.File
 {
 	// パスを操作する静的なメソッドを集めている
 	/// <summary>
