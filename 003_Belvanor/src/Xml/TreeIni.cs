@@ -136,7 +136,7 @@ namespace Belvanor.Xml
 			{
 				// def decides which enum type is parsed, so it must be non-null.
 				return (Enum)Enum.Parse(def.GetType(), Read(path, ""));
-			}catch(FormatException){return def;}
+			}catch(ArgumentException){return def;}
 		}
 
 		/// <summary>
@@ -161,10 +161,20 @@ namespace Belvanor.Xml
 		/// <returns></returns>
 		protected XmlNode PathToNode(string path)
 		{
-			return null;
+			// 現在位置から解決し、無い要素はその場で作成する
+			XmlNode node = doc.DocumentElement;
+			foreach(string segment in new Uri(CurrentUri, path).AbsolutePath.Split(new char[]{'/'}, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string name = Uri.UnescapeDataString(segment);
+				XmlNode child = node[name];
+				if(child == null)
+					child = node.AppendChild(doc.CreateElement(name));
+				node = child;
+			}
+			return node;
 		}
 
-		public string CurrentPath{get{return CurrentUri.AbsolutePath.Remove(0, Scheme.Length);}}
+		public string CurrentPath{get{return CurrentUri.ToString().Remove(0, Scheme.Length);}}
 		public Uri CurrentUri{get{return currentUri;}}
 	}
 
