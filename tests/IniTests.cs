@@ -82,16 +82,17 @@ namespace Belvanor.Tests
 		}
 
 		[Fact]
-		public void SetStringsStopsAtFirstBadLine()
+		public void SetStringsSkipsBadLines()
 		{
 			MemIniFile ini = new MemIniFile("unused.ini", true);
 			ini.SetStrings(new string[] { "k=v", "[A]", "a=1" });
-			Assert.Empty(ini.ReadSections());
+			Assert.Equal(new string[] { "A" }, ini.ReadSections());
+			Assert.Equal("1", ini.ReadString("A", "a", ""));
 
-			// a repeated key ends the load, keeping what came before it
+			// a repeated key keeps its first value, and the lines after it still load
 			ini.SetStrings(new string[] { "[A]", "a=1", "a=2", "b=3" });
 			Assert.Equal("1", ini.ReadString("A", "a", ""));
-			Assert.False(ini.ValueExists("A", "b"));
+			Assert.Equal("3", ini.ReadString("A", "b", ""));
 		}
 	}
 }

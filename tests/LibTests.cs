@@ -64,6 +64,12 @@ namespace Belvanor.Tests
 				Image image = FileLoader.ImageFile(dir["c.png"]);
 				Assert.Equal(new Size(3, 2), image.Size);
 				Assert.Throws<FileNotFoundException>(() => FileLoader.ImageFile(dir["none.png"]));
+
+				// a file that another reader holds opens, and the image outlives the file
+				using (new FileStream(dir["c.png"], FileMode.Open, FileAccess.Read, FileShare.Read))
+					image = FileLoader.ImageFile(dir["c.png"]);
+				image.Save(dir["d.png"], System.Drawing.Imaging.ImageFormat.Png);
+				Assert.Equal(new Size(3, 2), Image.FromFile(dir["d.png"]).Size);
 			}
 		}
 
@@ -90,12 +96,35 @@ namespace Belvanor.Tests
 			XmlDocument doc = new XmlDocument();
 			XmlElement root = XmlConfiguration.GetListView(doc.CreateElement("list"), source, "name", "value");
 			Assert.Equal("<item><name>a</name><value>1</value></item>", root.FirstChild.OuterXml);
+			// a column without a given name is named after its header
+			Assert.Equal("<item><name>a</name><値>1</値></item>",
+				XmlConfiguration.GetListView(doc.CreateElement("list"), source, "name").FirstChild.OuterXml);
 
 			ListView back = new ListView();
 			XmlConfiguration.SetListView(root, back);
 			Assert.Equal(2, back.Items.Count);
 			Assert.Equal("b", back.Items[1].Text);
 			Assert.Equal("2", back.Items[1].SubItems[1].Text);
+		}
+
+		[Fact]
+		public void FileNamePromptWithoutFilterOpens()
+		{
+			// close the dialog as soon as it shows
+			Timer timer = new Timer();
+			timer.Interval = 300;
+			timer.Tick += delegate
+			{
+				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+					form.Close();
+			};
+			timer.Start();
+			string fileName = "a.txt";
+#pragma warning disable 618
+			Assert.False(Belvanor.Dialogs.FrequentlyUseDialogs.PromptForFileName(ref fileName));
+#pragma warning restore 618
+			timer.Stop();
+			Assert.Equal("a.txt", fileName);
 		}
 
 		[Fact]
@@ -117,6 +146,10 @@ namespace Belvanor.Tests
 				Assert.True(back.Read("/opt/on", false));
 				Assert.Equal(2.5, back.Read("/opt/rate", 0.0));
 				Assert.Equal(DayOfWeek.Friday, back.Read("/opt/day", DayOfWeek.Monday));
+
+				// a file without an XML declaration loads too
+				File.WriteAllText(dir["plain.xml"], "<setting><a>1</a></setting>");
+				Assert.Equal(1, new TreeIni(dir["plain.xml"]).Read("/a", 0));
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Belvanor.m3uCome;
 using Xunit;
@@ -58,6 +59,13 @@ namespace Belvanor.Tests
 				prosecutor.Do();
 				Assert.Equal("b.mid", File.ReadAllText(Path.Combine(dir["out"], "b.mid")));
 				Assert.Equal(new string[] { "a.mp3", "b.mid" }, File.ReadAllLines(Path.Combine(dir["out"], "out.m3u")));
+
+				// a second run without a playlist still copies
+				prosecutor.DirName = dir["again"];
+				Directory.CreateDirectory(dir["again"]);
+				prosecutor.SavePlayList = "";
+				prosecutor.Do();
+				Assert.Equal(new string[] { "a.mp3", "b.mid" }, Directory.GetFiles(dir["again"]).Select(Path.GetFileName).OrderBy(n => n).ToArray());
 			}
 		}
 

@@ -114,15 +114,13 @@ namespace Belvanor.Forms
 			//グラフィックオブジェクトを取得
 			Graphics g = pevent.Graphics;
 
-			//グラデーション描画用オブジェクトを作成して塗りつぶす
-			g.FillRectangle(
-				new LinearGradientBrush(
-				pevent.ClipRectangle,
+			//グラデーション描画用オブジェクトを作成して塗りつぶす（グラデーションはパネル全体で計算）
+			using(LinearGradientBrush brush = new LinearGradientBrush(
+				this.ClientRectangle,
 				this.StartColor,
 				this.FinishColor,
-				LocalLib.GradientTypeToLinerMode(this.GradientType)),
-				pevent.ClipRectangle
-				);
+				LocalLib.GradientTypeToLinerMode(this.GradientType)))
+				g.FillRectangle(brush, pevent.ClipRectangle);
 		}
 	}
 }

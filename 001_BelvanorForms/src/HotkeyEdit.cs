@@ -95,9 +95,11 @@ namespace Belvanor.Forms
 			base.OnKeyUp(e);
 			//作動阻止
 			e.Handled = true;
-			// Key-up also records e.KeyData, so releasing a modifier alone sets the display back
-			// to "(なし)".
-			this.keyData = e.KeyData;
+			// Key-up records e.KeyData only while no main key is held, so a captured combination
+			// stays when its keys are released.
+			Keys targetkeys = (this.keyData & Keys.KeyCode);
+			if(targetkeys==Keys.None||targetkeys==Keys.ShiftKey||targetkeys==Keys.ControlKey||targetkeys==Keys.Menu)
+				this.keyData = e.KeyData;
 
 			//キーの更新
 			this.updateKeys();

@@ -36,7 +36,8 @@ namespace Belvanor.Forms
 				if(this.iconSize != value){
 					this.iconSize = value;
 					//文字の大きさとアイコンの高さから適正な高さを設定
-					this.ItemHeight=(int)(this.CreateGraphics().MeasureString("gM",this.Font).Height);
+					using(Graphics g = this.CreateGraphics())
+						this.ItemHeight=(int)(g.MeasureString("gM",this.Font).Height);
 					// A taller icon wins, e.g. text 15 px and icon 16 px gives ItemHeight 16.
 					if(this.iconSize.Height >= this.ItemHeight)
 						this.ItemHeight = this.iconSize.Height;
@@ -60,7 +61,7 @@ namespace Belvanor.Forms
 			this.OnDrawIcon(new DrawItemEventArgs(e.Graphics,e.Font,new Rectangle(e.Bounds.X,e.Bounds.Y+e.Bounds.Height/2-iconSize.Height/2,iconSize.Width,iconSize.Height),e.Index,e.State,e.ForeColor,e.BackColor));
 
 			//テキスト描画イベント実行
-			this.OnDrawText(new DrawItemEventArgs(e.Graphics,e.Font,new Rectangle(e.Bounds.X+iconSize.Width,e.Bounds.Y,e.Bounds.Width-iconSize.Width,iconSize.Height),e.Index,e.State,e.ForeColor,e.BackColor));
+			this.OnDrawText(new DrawItemEventArgs(e.Graphics,e.Font,new Rectangle(e.Bounds.X+iconSize.Width,e.Bounds.Y,e.Bounds.Width-iconSize.Width,e.Bounds.Height),e.Index,e.State,e.ForeColor,e.BackColor));
 		}
 
 		/// <summary>

@@ -256,10 +256,11 @@ namespace Belvanor.Forms
 			if(ce.Cancel)	return;
 
 			//ダイアログオブジェクト
-			CommonDialog dlg = (CommonDialog)Activator.CreateInstance(this.GetDialogType());
-			this.SetDialogValue(dlg);
-			if(dlg.ShowDialog()==DialogResult.OK)
-				this.GetDialogValue(dlg);
+			using(CommonDialog dlg = (CommonDialog)Activator.CreateInstance(this.GetDialogType())){
+				this.SetDialogValue(dlg);
+				if(dlg.ShowDialog()==DialogResult.OK)
+					this.GetDialogValue(dlg);
+			}
 		}
 
 		/// <summary>
@@ -388,8 +389,11 @@ namespace Belvanor.Forms
 		protected override void WindowResize()
 		{
 			//フォントによって適正な高さを設定
-			Size esize = this.InplaceTextBox.CreateGraphics().MeasureString("gM",this.InplaceTextBox.Font).ToSize();
-			Size bsize = this.referButton.CreateGraphics().MeasureString("...",this.referButton.Font).ToSize();
+			Size esize, bsize;
+			using(Graphics g = this.InplaceTextBox.CreateGraphics())
+				esize = g.MeasureString("gM",this.InplaceTextBox.Font).ToSize();
+			using(Graphics g = this.referButton.CreateGraphics())
+				bsize = g.MeasureString("...",this.referButton.Font).ToSize();
 			// Height is the larger of one text line and the "..." label plus 6 px of button
 			// padding, so neither child gets clipped.
 			this.Height=Math.Max(esize.Height,bsize.Height+6);

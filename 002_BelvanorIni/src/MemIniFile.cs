@@ -442,14 +442,14 @@ namespace Belvanor.Ini {
 		/// Retrieve the values from an array of lines.
 		/// </summary>
 		public virtual void SetStrings(string[] list) {
-			// Parsing stops at the first exception and keeps whatever was added before it. A key
-			// line before any [header] indexes List[-1], and a repeated key in one section makes
-			// Hashtable.Add throw; either one ends the load there.
+			// A line that throws is skipped and the load goes on. A key line before any [header]
+			// indexes List[-1], and a repeated key in one section makes Hashtable.Add throw, so
+			// the first value of a key is kept.
 			Clear();
-			try {
-				// working section
-				int sect=-1;
-				foreach (string line in list) {
+			// working section
+			int sect=-1;
+			foreach (string line in list) {
+				try {
 					string str=line.Trim();
 					// This runs on the trimmed line. A header with text after the closing bracket,
 					// such as "[x] ;c", is read as a key instead.
@@ -469,8 +469,8 @@ namespace Belvanor.Ini {
 								(List[sect] as Section).Keys.Add(str.Substring(0, delim), str.Substring(delim+1));
 						}
 					}
-				}
-			} catch {}
+				} catch {}
+			}
 		}
 
 		/// <summary>

@@ -83,9 +83,9 @@ namespace Belvanor.Ini {
 			int namceslvl=0;
 			int sec=-1;
 			Clear();
-			// The lines are joined with no separator, so a text value that spans several lines
-			// loses its line breaks.
-			string xmltext=string.Join("", list);
+			// The lines are joined with line breaks, so a text value that spans several lines
+			// keeps them.
+			string xmltext=string.Join("\n", list);
 			XmlTextReader rd=new XmlTextReader(new StringReader(xmltext));
 			// With no resolver, external entities and DTDs are not fetched.
 			rd.XmlResolver=null;
@@ -93,9 +93,14 @@ namespace Belvanor.Ini {
 				while (rd.Read()) {
 					switch (rd.NodeType) {
 						case XmlNodeType.Element:
-							// An empty element such as <a/> is not pushed, so it creates neither a
-							// section nor a key.
-							if (!rd.IsEmptyElement) {
+							// An empty element such as <a/> is not pushed; it is an empty section, or
+							// a key with an empty value inside a section.
+							if (rd.IsEmptyElement) {
+								if (namesroot=="" && rd.Depth >= 1)
+									List.Add(new Section(rd.Name));
+								else if (namesroot!="")
+									(List[sec] as Section).Keys[rd.Name]="";
+							} else {
 								namelst.Push(rd.Name);
 								// The first open element below the root starts a section. Elements
 								// nested inside it are keys whose text is stored under the

@@ -133,18 +133,20 @@ namespace Belvanor
         }
         static public bool InputQuery(string prompt, ref string text)
         {
-            Dialogs.InputDialog dlg = new Dialogs.InputDialog();
-            dlg.Prompt = prompt;
-            dlg.InputText.Text = text;
-            // Selecting the whole initial text lets the first keystroke replace it.
-            dlg.InputText.SelectAll();
-            if (dlg.ShowDialog() == DialogResult.OK) {
-                text = dlg.InputText.Text;
-            }
+            using (Dialogs.InputDialog dlg = new Dialogs.InputDialog())
+            {
+                dlg.Prompt = prompt;
+                dlg.InputText.Text = text;
+                // Selecting the whole initial text lets the first keystroke replace it.
+                dlg.InputText.SelectAll();
+                if (dlg.ShowDialog() == DialogResult.OK) {
+                    text = dlg.InputText.Text;
+                }
 
-            // The result is read from DialogResult after the dialog has closed; this dialog is not
-            // disposed here.
-            return dlg.DialogResult == DialogResult.OK;
+                // The result is read from DialogResult after the dialog has closed, before the
+                // using block disposes it.
+                return dlg.DialogResult == DialogResult.OK;
+            }
         }
         
         /// <summary>
@@ -156,19 +158,21 @@ namespace Belvanor
         /// <returns>OKで閉じられたか</returns>
         public static bool InputQuery(string prompt, string[] banStrings, ref string text)
         {
-            Dialogs.InputDialogBanStrings dlg = new Dialogs.InputDialogBanStrings();
-            dlg.Prompt = prompt;
-            dlg.InputText.Text = text;
-            // The forbidden strings are handed to the dialog before it is shown, so its checks see
-            // them from the start.
-            dlg.BanStrings = banStrings;
-            dlg.InputText.SelectAll();
-            if (dlg.ShowDialog() == DialogResult.OK)
+            using (Dialogs.InputDialogBanStrings dlg = new Dialogs.InputDialogBanStrings())
             {
-                text = dlg.InputText.Text;
-            }
+                dlg.Prompt = prompt;
+                dlg.InputText.Text = text;
+                // The forbidden strings are handed to the dialog before it is shown, so its checks see
+                // them from the start.
+                dlg.BanStrings = banStrings;
+                dlg.InputText.SelectAll();
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    text = dlg.InputText.Text;
+                }
 
-            return dlg.DialogResult == DialogResult.OK;
+                return dlg.DialogResult == DialogResult.OK;
+            }
         }
         /// <summary>
         /// ダイアログを表示しコンボボックスでテキスト入力させる。OKであればtextに入力された文字を返す。

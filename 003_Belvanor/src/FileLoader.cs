@@ -48,10 +48,13 @@ namespace Belvanor
 		/// <returns>The content image.</returns>
 		public static Image ImageFile(string fileName)
 		{
-			// FileMode.Open throws if the file does not exist.
-			using (FileStream fs = new FileStream(fileName, FileMode.Open))
+			// FileMode.Open throws if the file does not exist. The file is opened for reading only,
+			// and the image keeps a copy in memory, since it needs its stream after the file closes.
+			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 			{
-				return Image.FromStream(fs);
+				MemoryStream mem = new MemoryStream();
+				fs.CopyTo(mem);
+				return Image.FromStream(mem);
 			}
 		}
 	}

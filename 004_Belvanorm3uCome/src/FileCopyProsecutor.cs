@@ -119,7 +119,10 @@ namespace Belvanor.m3uCome
 			finally
 			{
 				if( stream != null )
+				{
 					stream.Close();
+					stream = null;
+				}
 			}
 		}
 	}

@@ -107,17 +107,19 @@ namespace Belvanor.Dialogs
 		/// <returns>True if the user selected yes/no-button.</returns>
 		public static bool ConfirmWithCheck(string prompt, string checkText, ref bool check)
 		{
-			DialogWithChecked dialog = new DialogWithChecked();
-			dialog.Prompt = prompt;
-			dialog.Check.Text = checkText;
-			dialog.Check.Checked = check;
-			// check is written back only on OK. On cancel the caller's value stays as it was.
-			if ( dialog.ShowDialog() == DialogResult.OK)
+			using (DialogWithChecked dialog = new DialogWithChecked())
 			{
-				check = dialog.Check.Checked;
+				dialog.Prompt = prompt;
+				dialog.Check.Text = checkText;
+				dialog.Check.Checked = check;
+				// check is written back only on OK. On cancel the caller's value stays as it was.
+				if ( dialog.ShowDialog() == DialogResult.OK)
+				{
+					check = dialog.Check.Checked;
+				}
+				// ShowDialog has already set DialogResult, so this repeats the result of the show.
+				return dialog.DialogResult == DialogResult.OK;
 			}
-			// ShowDialog has already set DialogResult, so this repeats the result of the show.
-			return dialog.DialogResult == DialogResult.OK;
 		}
 
 		/// <summary>
@@ -152,7 +154,7 @@ namespace Belvanor.Dialogs
 				dlgFile.DefaultExt = defaultExt;
 				// Only an exact empty string selects the all-files filter. null is passed through
 				// as is, and the title below behaves the same way.
-				dlgFile.Filter = filter == "" ? "すべてのファイル(*.*)|*.*|" : filter;
+				dlgFile.Filter = filter == "" ? "すべてのファイル(*.*)|*.*" : filter;
 				dlgFile.RestoreDirectory = true;
 				dlgFile.InitialDirectory = initDir;
 				dlgFile.Title = title == "" ? (saveDialog ? "保存" : "開く") : title;

@@ -36,7 +36,7 @@ namespace Belvanor.Xml
 			catch {}
 			if ( (doc.FirstChild == null || doc.FirstChild.NodeType != XmlNodeType.XmlDeclaration) )
 			{
-				doc.AppendChild(doc.CreateXmlDeclaration("1.0", null, null)); 
+				doc.InsertBefore(doc.CreateXmlDeclaration("1.0", null, null), doc.FirstChild); 
 			}
 			if (doc.DocumentElement == null)
 			{

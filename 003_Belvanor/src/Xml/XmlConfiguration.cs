@@ -104,9 +104,9 @@ namespace Belvanor.Xml
 				XmlElement newListItem = rootNode.OwnerDocument.CreateElement("item");
 				for(int i = 0; i < listView.Columns.Count; i++)
 				{
-					// Missing names fall back to the column header's ToString(). Every item needs
-					// at least Columns.Count subitems, or the indexer throws.
-					XmlElement newListItemSubItem = rootNode.OwnerDocument.CreateElement(columnName.Length > i ? columnName[i] : listView.Columns[i].ToString());
+					// Missing names fall back to the column header's text, encoded as an XML name.
+					// Every item needs at least Columns.Count subitems, or the indexer throws.
+					XmlElement newListItemSubItem = rootNode.OwnerDocument.CreateElement(columnName.Length > i ? columnName[i] : XmlConvert.EncodeLocalName(listView.Columns[i].Text));
 					newListItemSubItem.InnerText = lvItem.SubItems[i].Text;
 					newListItem.AppendChild(newListItemSubItem.CloneNode(true));
 				}
