@@ -6,7 +6,7 @@ using System.ComponentModel;
 namespace Belvanor.Forms
 {
 	/// <summary>
-	/// Members map one-to-one onto gradient directions through LocalLib.GradientTypeToLinerMode, so
+	/// Members map one-to-one onto gradient directions through LocalLib.GradientTypeToLinearMode, so
 	/// reordering or renaming them must keep that mapping in step.
 	/// </summary>
 	public enum GradientStyle{
@@ -119,7 +119,7 @@ namespace Belvanor.Forms
 				this.ClientRectangle,
 				this.StartColor,
 				this.FinishColor,
-				LocalLib.GradientTypeToLinerMode(this.GradientType)))
+				LocalLib.GradientTypeToLinearMode(this.GradientType)))
 				g.FillRectangle(brush, pevent.ClipRectangle);
 		}
 	}

@@ -12,7 +12,7 @@ namespace Belvanor.Forms
 		/// <summary>
 		/// グラデーション方向を描画用のLinearGradientModeへ変換します
 		/// </summary>
-		public static LinearGradientMode GradientTypeToLinerMode(GradientStyle style)
+		public static LinearGradientMode GradientTypeToLinearMode(GradientStyle style)
 		{
 			switch(style){
 			case GradientStyle.Vertical:return LinearGradientMode.Vertical;

@@ -80,7 +80,7 @@ namespace Belvanor.Ini {
 		public override void SetStrings(string[] list) {
 			Stack namelst=new Stack();
 			string namesroot="";
-			int namceslvl=0;
+			int nameslvl=0;
 			int sec=-1;
 			Clear();
 			// The lines are joined with line breaks, so a text value that spans several lines
@@ -107,7 +107,7 @@ namespace Belvanor.Ini {
 								// innermost open element name.
 								if (namesroot=="" && rd.Depth >= 1) {
 									namesroot=rd.Name;
-									namceslvl=rd.Depth;
+									nameslvl=rd.Depth;
 									sec=List.Add(new Section(rd.Name));
 								}
 							}
@@ -117,9 +117,9 @@ namespace Belvanor.Ini {
 							// The section closes only on the matching end tag at the same depth.
 							// After that, the next element at depth 1 or deeper starts a new
 							// section.
-							if (namceslvl==rd.Depth && namesroot==rd.Name) {
+							if (nameslvl==rd.Depth && namesroot==rd.Name) {
 								namesroot="";
-								namceslvl=0;
+								nameslvl=0;
 							}
 							break;
 						case XmlNodeType.Text:

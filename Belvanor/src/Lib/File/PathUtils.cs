@@ -29,24 +29,24 @@ namespace Belvanor.Lib.File
 		/// <summary>
 		/// <p>Obtain relative path.</p>
 		/// </summary>
-		/// <param name="baseHerf">The criteria path</param>
-		/// <param name="destHerf">The path for obtain relative path from</param>
+		/// <param name="baseHref">The criteria path</param>
+		/// <param name="destHref">The path for obtain relative path from</param>
 		/// <returns>The obtained relative path</returns>
-		public static string GetRelativePath(string baseHerf, string destHerf)
+		public static string GetRelativePath(string baseHref, string destHref)
 		{
 			// Forcing a trailing backslash makes the last base segment an empty string. The ".."
 			// count below relies on that extra segment.
-			if ( !baseHerf.EndsWith("\\"))
+			if ( !baseHref.EndsWith("\\"))
 			{
-				baseHerf = baseHerf + "\\";
+				baseHref = baseHref + "\\";
 			}
-			ArrayList baseHeaders = new ArrayList(baseHerf.Split('\\'));
-			ArrayList destHeaders = new ArrayList(destHerf.Split('\\'));
+			ArrayList baseHeaders = new ArrayList(baseHref.Split('\\'));
+			ArrayList destHeaders = new ArrayList(destHref.Split('\\'));
 			// If the first segments differ (for example different drives), no relative path can be
 			// built, so the destination is returned unchanged. Segments are compared without
 			// regard to case.
 			if (baseHeaders[0].ToString().ToLower() != destHeaders[0].ToString().ToLower())
-				return destHerf;
+				return destHref;
 			// Drop the leading segments the two paths share, compared without regard to case.
 			while(0 < baseHeaders.Count &&
 				0 < destHeaders.Count &&
@@ -74,15 +74,15 @@ namespace Belvanor.Lib.File
 		/// <summary>
 		/// <p>Obtain absolute path.</p>
 		/// </summary>
-		/// <param name="baseHerf">The criteria path</param>
-		/// <param name="destHerf">The path for obtain absolute path from</param>
+		/// <param name="baseHref">The criteria path</param>
+		/// <param name="destHref">The path for obtain absolute path from</param>
 		/// <returns>The obtained absolute path</returns>
-		public static string GetAbsolutePath(string baseHerf, string destHerf)
+		public static string GetAbsolutePath(string baseHref, string destHref)
 		{
 			// The base must end with a separator, or Uri resolution replaces its last segment.
 			// With it, "C:\a" and "b.txt" give "C:\a\b.txt".
-			Uri baseUri = new Uri(AddPathDelim(baseHerf));
-			return new Uri(baseUri, destHerf).LocalPath;
+			Uri baseUri = new Uri(AddPathDelim(baseHref));
+			return new Uri(baseUri, destHref).LocalPath;
 		}
 	}
 
