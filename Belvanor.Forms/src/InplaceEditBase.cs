@@ -78,7 +78,7 @@ namespace Belvanor.Forms
 		{
 			// Focus lives in the inner text box, not the outer control, so focus is reported from
 			// the child.
-			get{return ((Control)this.inplaceTextBox).Focused;}
+			get{return this.inplaceTextBox.Focused;}
 		}
 
 		/// <summary>

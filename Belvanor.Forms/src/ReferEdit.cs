@@ -200,7 +200,7 @@ namespace Belvanor.Forms
 		/// </summary>
 		public override bool Focused
 		{
-			get{return ((Control)this.InplaceTextBox).Focused || ((Control)this.referButton).Focused;}
+			get{return this.InplaceTextBox.Focused || this.referButton.Focused;}
 		}
 
 		/// <summary>

@@ -133,8 +133,7 @@ namespace Belvanor.Ini {
 				// A missing key yields "", which makes int.Parse throw FormatException and return
 				// def. Only FormatException is caught, so a number outside the int range surfaces
 				// as OverflowException.
-				int ret=int.Parse(ReadString(section, ident, ""));
-				return ret;
+				return int.Parse(ReadString(section, ident, ""));
 			} catch(FormatException) {
 				return def;
 			}
@@ -164,8 +163,7 @@ namespace Belvanor.Ini {
 			try {
 				// Parsing uses the current culture, matching WriteFloat. A file written with ","
 				// as the decimal separator reads differently under a "." culture.
-				double ret=double.Parse(ReadString(section, ident, ""));
-				return ret;
+				return double.Parse(ReadString(section, ident, ""));
 			} catch(FormatException) {
 				return def;
 			}
@@ -181,8 +179,7 @@ namespace Belvanor.Ini {
 		public DateTime ReadDateTime(string section, string ident, DateTime def) {
 			try {
 				// This parses with the current culture, the same one WriteDateTime formats with.
-				DateTime ret=DateTime.Parse(ReadString(section, ident, ""));
-				return ret;
+				return DateTime.Parse(ReadString(section, ident, ""));
 			} catch(FormatException) {
 				return def;
 			}
@@ -201,8 +198,7 @@ namespace Belvanor.Ini {
 				// Enum.Parse accepts a member name or a numeric string. An empty value throws
 				// ArgumentException, which returns def. def must not be null, since its type picks
 				// the enum.
-				Enum ret=(Enum)Enum.Parse(def.GetType(), s);
-				return ret;
+				return (Enum)Enum.Parse(def.GetType(), s);
 			} catch(ArgumentException) {
 				return def;
 			}

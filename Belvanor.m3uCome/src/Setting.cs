@@ -45,8 +45,7 @@ namespace Belvanor.m3uCome
 					return new string[0];
 				// The stored form ends every entry with ';', so the last character is dropped
 				// before splitting; "a;b;" gives {"a","b"}.
-				string tmp = dirList.Remove( dirList.Length - 1 );
-				return tmp.Split(';');
+				return dirList.Remove( dirList.Length - 1 ).Split(';');
 			}
 			set
 			{

@@ -31,14 +31,12 @@ namespace Belvanor
 		/// <returns>The content of the text file.</returns>
 		public static string TextFile(string fileName, Encoding encoding)
 		{
-			string body;
 			// StreamReader still honours a byte order mark in the file, so a BOM can override the
 			// encoding passed in.
 			using (StreamReader reader = new StreamReader(fileName, encoding))
 			{
-				body = reader.ReadToEnd();
+				return reader.ReadToEnd();
 			}
-			return body;
 		}
 
 		/// <summary>
