@@ -40,34 +40,34 @@ namespace Belvanor.Lib.File
 			{
 				baseHref = baseHref + "\\";
 			}
-			ArrayList baseHeaders = new ArrayList(baseHref.Split('\\'));
-			ArrayList destHeaders = new ArrayList(destHref.Split('\\'));
+			ArrayList baseSegments = new ArrayList(baseHref.Split('\\'));
+			ArrayList destSegments = new ArrayList(destHref.Split('\\'));
 			// If the first segments differ (for example different drives), no relative path can be
 			// built, so the destination is returned unchanged. Segments are compared without
 			// regard to case.
-			if (baseHeaders[0].ToString().ToLower() != destHeaders[0].ToString().ToLower())
+			if (baseSegments[0].ToString().ToLower() != destSegments[0].ToString().ToLower())
 				return destHref;
 			// Drop the leading segments the two paths share, compared without regard to case.
-			while(0 < baseHeaders.Count &&
-				0 < destHeaders.Count &&
-				baseHeaders[0].ToString().ToLower() == destHeaders[0].ToString().ToLower())
+			while(0 < baseSegments.Count &&
+				0 < destSegments.Count &&
+				baseSegments[0].ToString().ToLower() == destSegments[0].ToString().ToLower())
 			{
-				baseHeaders.RemoveAt(0);
-				destHeaders.RemoveAt(0);
+				baseSegments.RemoveAt(0);
+				destSegments.RemoveAt(0);
 			}
 			string s = "";
-			for (int i = 0; i == baseHeaders.Count - 1; i++)
+			for (int i = 0; i == baseSegments.Count - 1; i++)
 			{
 				s += ".\\";
 			}
 			// One "..\" per base segment left before the empty tail. For base "C:\a\b" and dest
 			// "C:\a\c\f.txt", base keeps ["b",""] and dest keeps ["c","f.txt"], giving
 			// "..\c\f.txt".
-			for (int i = 0; i < baseHeaders.Count - 1; i++)
+			for (int i = 0; i < baseSegments.Count - 1; i++)
 			{
 				s += "..\\";
 			}
-			s += string.Join("\\", (string[]) destHeaders.ToArray(typeof(string)));
+			s += string.Join("\\", (string[]) destSegments.ToArray(typeof(string)));
 			return s;
 		}
 
