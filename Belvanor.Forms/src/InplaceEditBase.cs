@@ -111,8 +111,7 @@ namespace Belvanor.Forms
 		/// </summary>
 		protected virtual void ResizeControl()
 		{
-			Rectangle rect = this.EditableRect;
-			this.InplaceTextBox.Bounds = new Rectangle(rect.Left,rect.Top,rect.Width,rect.Height);
+			this.InplaceTextBox.Bounds = this.EditableRect;
 		}
 
 		/// <summary>

@@ -155,7 +155,6 @@ namespace Belvanor.Dialogs
 				// Only an exact empty string selects the all-files filter. null is passed through
 				// as is, and the title below behaves the same way.
 				dlgFile.Filter = filter == "" ? "すべてのファイル(*.*)|*.*" : filter;
-				dlgFile.RestoreDirectory = true;
 				dlgFile.InitialDirectory = initDir;
 				dlgFile.Title = title == "" ? (saveDialog ? "保存" : "開く") : title;
 
